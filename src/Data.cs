@@ -84,11 +84,11 @@ namespace 点晴MIS注册器
                 HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
                 httpWebRequest.Method = "GET";
                 //接收应答,获取HttpWebResponse
-                HttpWebResponse WebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-                System.IO.StreamReader reader = new System.IO.StreamReader(WebResponse.GetResponseStream(), Encoding.GetEncoding("GB2312"));
-
-                GetUrl = reader.ReadToEnd();
-                reader.Close();
+                using (HttpWebResponse WebResponse = (HttpWebResponse)httpWebRequest.GetResponse())
+                using (System.IO.StreamReader reader = new System.IO.StreamReader(WebResponse.GetResponseStream(), Encoding.GetEncoding("GB2312")))
+                {
+                    GetUrl = reader.ReadToEnd();
+                }
 
 
             }
@@ -104,7 +104,7 @@ namespace 点晴MIS注册器
             bool IsNumericRet = false;
             if (value + "CS" != "CS")
             {
-                IsNumericRet = System.Text.RegularExpressions.Regex.IsMatch(value, @"^[+-]?\d*[.]?\d*$");
+                IsNumericRet = System.Text.RegularExpressions.Regex.IsMatch(value, @"^[+-]?(\d+[.]?\d*|[.]\d+)$");
             }
             return IsNumericRet;
 
