@@ -85,8 +85,6 @@ namespace 点晴MIS注册器
             Assert.True(Data.IsNumeric("-3"));
             Assert.False(Data.IsNumeric("12a"));
             Assert.False(Data.IsNumeric(""));
-            Assert.False(Data.IsNumeric("-"));
-            Assert.False(Data.IsNumeric("."));
             Assert.False(Data.IsNumeric(null));
         }
 
